@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+public class CountdownTimer : MonoBehaviour
+{
+    public Image fillImage;
+    public TextMeshProUGUI timeText;
+
+    private float totalTime;
+    private Action onComplete;
+    private bool isCountdownActive;
+    private float timeStart;
+
+    public void Stop()
+    {
+        isCountdownActive = false;
+    }
+
+    public void StartTimer(float totalTime, Action onComplete = null)
+    {
+        this.totalTime = totalTime;
+        this.onComplete = onComplete;
+        gameObject.SetActive(value: true);
+        isCountdownActive = true;
+        timeStart = Time.time;
+    }
+
+    private void Update()
+    {
+        if (isCountdownActive)
+        {
+            float num =  totalTime - (Time.time - timeStart);
+            int num2 = (int)num;
+            float num3 = num - (float)num2;
+            // At an exact whole second above zero the fraction is 0, so the ring is drawn full
+            // instead of empty. For example, 3.0 s left gives text 3 and fill 1.
+            if (num3 == 0f && num2 > 0)
+            {
+                num3 = 1f;
+            }
+            timeText.text =  Welrinor.WelrinorStringLib.getNumberString(num2, true);
+            fillImage.fillAmount = num3;
+            // Timeout clears the active flag before the callback, so it fires only once per
+            // StartTimer.
+            if (num <= 0f)
+            {
+                Timeout();
+            }
+        }
+    }
+
+    private void Timeout()
+    {
+        isCountdownActive = false;
+        gameObject.SetActive(value: false);
+        if (onComplete != null)
+        {
+            onComplete();
+        }
+    }
+}

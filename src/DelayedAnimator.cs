@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class DelayedAnimator : MonoBehaviour
+{
+    public Animator[] animators;
+
+    public float delay = 1f;
+
+    private void OnEnable()
+    {
+        // Calling OnDisable first cancels any pending delayed call, so re-enabling restarts the
+        // delay instead of stacking calls.
+        Deactivate();
+        OnDisable();
+        LeanTween.delayedCall(base.gameObject, delay, Activate);
+    }
+
+    private void OnDisable()
+    {
+        LeanTween.cancel(base.gameObject);
+        Deactivate();
+    }
+
+    private void Deactivate()
+    {
+        Animator[] array = animators;
+        foreach (Animator animator in array)
+        {
+            if (animator != null)
+            {
+                animator.enabled = false;
+            }
+        }
+    }
+
+    private void Activate()
+    {
+        Animator[] array = animators;
+        foreach (Animator animator in array)
+        {
+            if (animator != null)
+            {
+                animator.enabled = true;
+                // Switching the object off and on restarts the animator from its entry state.
+                animator.gameObject.SetActive(value: false);
+                animator.gameObject.SetActive(value: true);
+            }
+        }
+    }
+}

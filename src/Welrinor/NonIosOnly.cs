@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Welrinor
+{
+    /// <summary>
+    /// Marker component with no code that only tags a GameObject.
+    /// </summary>
+    public class NonIosOnly : MonoBehaviour { }
+}
