@@ -34,7 +34,7 @@ namespace Welrinor
 			bool value = false;
 			// An unknown orientation shows the object, so it is not hidden before the orientation
 			// is known.
-			if (WelrinorSingleton<DeviceOrientationMonitor>.Instance.orientation == DeviceOrientationMonitor.Orientation.UNKNOWN)
+			if (WelrinorSingleton<DeviceOrientationMonitor>.Instance.orientation == DeviceOrientationMonitor.Orientation.NONE)
 				value = true;
 			else if (WelrinorSingleton<DeviceOrientationMonitor>.Instance.orientation == visibleOrientation)
 				value = true;
