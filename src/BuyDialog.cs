@@ -1,7 +1,7 @@
 using UnityEngine;
 using Welrinor;
 
-public class BuyDialog : MonoBehaviour
+public class BuyDialog : WelrinorSingleton<BuyDialog>
 {
 	/// <summary>
 	/// Without internet, asks the player to turn it on and returns true.

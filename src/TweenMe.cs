@@ -14,6 +14,13 @@ public class TweenMe : MonoBehaviour
 	public ShowEffect effect = ShowEffect.FromBottom;
 	public float time = 0.3f;
 
+	private Vector3 shownPosition;
+
+	private void Awake()
+	{
+		shownPosition = transform.localPosition;
+	}
+
 	public void Show(Action onDone)
 	{
 		LeanTween.cancel(gameObject);
@@ -35,7 +42,7 @@ public class TweenMe : MonoBehaviour
 	protected virtual void Tween(bool show, Action onDone)
 	{
 		float offset = Screen.height;
-		LeanTween.value(gameObject, v => transform.localPosition = new Vector3(transform.localPosition.x, v, transform.localPosition.z), show ? -offset : 0f, show ? 0f : -offset, time)
+		LeanTween.value(gameObject, v => transform.localPosition = shownPosition + Vector3.down * v, show ? offset : 0f, show ? 0f : offset, time)
 			.setEase(LeanTweenType.easeOutCubic).setUseEstimatedTime(true).setOnComplete(onDone);
 	}
 }

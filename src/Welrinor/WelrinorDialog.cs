@@ -17,12 +17,15 @@ public class WelrinorDialog : Welrinor.WelrinorSingletonSafe<WelrinorDialog>
 
 	public TweenMe tweener;
 
+	private bool closeOnClick;
+
 	public WelrinorDialog Show(string title, string message, string[] buttons, bool closeOnClick, Sprite icon, TweenMe.ShowEffect effect)
 	{
 		Title = title;
 		Message = message;
 		Buttons = buttons;
 		Icon = icon;
+		this.closeOnClick = closeOnClick;
 		Closed = null;
 		IsShown = true;
 		if (tweener != null)
@@ -37,9 +40,12 @@ public class WelrinorDialog : Welrinor.WelrinorSingletonSafe<WelrinorDialog>
 	{
 		if (!IsShown)
 			return;
-		IsShown = false;
-		if (tweener != null)
-			tweener.Close(null);
+		if (closeOnClick)
+		{
+			IsShown = false;
+			if (tweener != null)
+				tweener.Close(null);
+		}
 		if (Closed != null)
 			Closed(Buttons[buttonIndex]);
 	}
