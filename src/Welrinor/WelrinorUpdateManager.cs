@@ -49,16 +49,13 @@ namespace Welrinor
 			{
 				Entry entry = pair.Value;
 				entry.elapsed += entry.realTime ? Time.unscaledDeltaTime : Time.deltaTime;
-				while (entry.elapsed >= entry.interval && entries.ContainsKey(pair.Key))
-				{
-					entry.elapsed -= entry.interval;
-					if (entry.target is Object unityObject && unityObject == null)
-					{
-						entries.Remove(pair.Key);
-						break;
-					}
+				if (entry.elapsed < entry.interval || !entries.ContainsKey(pair.Key))
+					continue;
+				entry.elapsed = entry.interval > 0f ? entry.elapsed % entry.interval : 0f;
+				if (entry.target is Object unityObject && unityObject == null)
+					entries.Remove(pair.Key);
+				else
 					entry.target.WelrinorUpdate();
-				}
 			}
 		}
 	}
