@@ -610,9 +610,20 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 offsetMin;
-        public Vector2 offsetMax;
-        public Vector2 sizeDelta;
+        Vector2 min, max, size;
+
+        public Vector2 offsetMin { get { return min; } set { Resize(ref min, value); } }
+        public Vector2 offsetMax { get { return max; } set { Resize(ref max, value); } }
+        public Vector2 sizeDelta { get { return size; } set { Resize(ref size, value); } }
+
+        /// <summary>A changed rect is told to the object's scripts.</summary>
+        void Resize(ref Vector2 field, Vector2 value)
+        {
+            if (field == value) return;
+            field = value;
+            foreach (Component c in gameObject.components.ToArray())
+                if (c is Behaviour b && b.awoken && b.isActiveAndEnabled) Messages.Send(b, "OnRectTransformDimensionsChange");
+        }
 
         public Vector2 anchoredPosition
         {
@@ -635,9 +646,9 @@ namespace UnityEngine
             base.CopyFrom(other);
             if (other is RectTransform r)
             {
-                offsetMin = r.offsetMin;
-                offsetMax = r.offsetMax;
-                sizeDelta = r.sizeDelta;
+                min = r.min;
+                max = r.max;
+                size = r.size;
             }
         }
     }
