@@ -14,7 +14,6 @@ public static class Program
     public static int Main()
     {
         Random.InitState(7);
-        GlobalData.currentLevel = 1;
         Sprite placeholder = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
 
         GameObject level = new GameObject("Gameplay");
