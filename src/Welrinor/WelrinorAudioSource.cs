@@ -16,8 +16,6 @@ namespace Welrinor
 		{
 			if (source == null)
 				source = GetComponent<AudioSource>();
-			if (source == null)
-				source = gameObject.AddComponent<AudioSource>();
 		}
 
 		public void Play(AudioClip clip, float volume, bool loop)

@@ -3,9 +3,9 @@ using UnityEngine;
 namespace Welrinor
 {
 	/// <summary>
-	/// Scene singleton whose Instance is always there: the one in the scene, or a new one.
+	/// The scene's own object of this type; null while the scene has none.
 	/// </summary>
-	public class WelrinorSingletonSafe<T> : MonoBehaviour where T : MonoBehaviour
+	public class WelrinorSingletonScene<T> : MonoBehaviour where T : MonoBehaviour
 	{
 		protected static T instance;
 
@@ -16,10 +16,24 @@ namespace Welrinor
 				if (instance == null)
 				{
 					instance = FindObjectOfType<T>();
-					if (instance == null)
-					{
-						instance = new GameObject(typeof(T).Name).AddComponent<T>();
-					}
+				}
+				return instance;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Scene singleton whose Instance is always there: the one in the scene, or a new one.
+	/// </summary>
+	public class WelrinorSingletonSafe<T> : WelrinorSingletonScene<T> where T : MonoBehaviour
+	{
+		public static new T Instance
+		{
+			get
+			{
+				if (WelrinorSingletonScene<T>.Instance == null)
+				{
+					instance = new GameObject(typeof(T).Name).AddComponent<T>();
 				}
 				return instance;
 			}
@@ -61,26 +75,6 @@ namespace Welrinor
 			{
 				WelrinorLog.Warn("Duplicate " + typeof(T).Name + " removed from " + gameObject.name);
 				Destroy(this);
-			}
-		}
-	}
-
-	/// <summary>
-	/// The scene's own object of this type; null while the scene has none.
-	/// </summary>
-	public class WelrinorSingletonScene<T> : MonoBehaviour where T : MonoBehaviour
-	{
-		private static T instance;
-
-		public static T Instance
-		{
-			get
-			{
-				if (instance == null)
-				{
-					instance = FindObjectOfType<T>();
-				}
-				return instance;
 			}
 		}
 	}
