@@ -8,6 +8,5 @@ namespace TMPro
     public class TextMeshProUGUI : MonoBehaviour
     {
         public string text = string.Empty;
-        public TMP_FontAsset font;
     }
 }

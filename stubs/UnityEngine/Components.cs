@@ -74,21 +74,12 @@ namespace UnityEngine
         public bool loop;
         public bool isPlaying { get; private set; }
 
-        /// <summary>Stand-in only: the clips played, in order.</summary>
-        public readonly List<AudioClip> played = new List<AudioClip>();
-
         public void Play()
         {
             isPlaying = clip != null && enabled;
-            if (isPlaying) played.Add(clip);
         }
 
-        public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1f); }
-
-        public void PlayOneShot(AudioClip oneShot, float volumeScale)
-        {
-            if (oneShot != null && enabled) played.Add(oneShot);
-        }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale) { }
 
         public void Stop() { isPlaying = false; }
     }
@@ -101,7 +92,6 @@ namespace UnityEngine.Events
         readonly List<Action> listeners = new List<Action>();
 
         public void AddListener(Action call) { listeners.Add(call); }
-        public void RemoveListener(Action call) { listeners.Remove(call); }
 
         public void Invoke()
         {
@@ -118,9 +108,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour { }
-
-    public class Image : Graphic
+    public class Image : MonoBehaviour
     {
         public Sprite sprite;
         public Sprite overrideSprite;
@@ -146,6 +134,4 @@ namespace UnityEngine.UI
     {
         public float spacing;
     }
-
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 }

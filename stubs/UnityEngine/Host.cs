@@ -34,7 +34,6 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.unscaledTime += seconds;
-            Time.realtimeSinceStartup += seconds;
 
             foreach (Behaviour b in Live())
             {
@@ -53,7 +52,7 @@ namespace UnityEngine
                 {
                     if (inv.Value > Time.time || m.destroyed) continue;
                     m.invokes.Remove(inv);
-                    Messages.Find(m.GetType(), inv.Key)?.Invoke(m, null);
+                    Messages.Send(m, inv.Key);
                 }
                 foreach (Coroutine co in m.coroutines.ToArray())
                     if (co.Due && !m.destroyed) co.Step(m);
@@ -102,7 +101,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             keysDown.Clear();
             guiClicks.Clear();
-            Time.time = Time.unscaledTime = Time.realtimeSinceStartup = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;
             Screen.width = 1080;
@@ -127,7 +126,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale = 1f;
     }
@@ -200,7 +198,6 @@ namespace UnityEngine
         public static void Log(object message) { Write(message, LogType.Log); }
         public static void Log(object message, Object context) { Write(message, LogType.Log); }
         public static void LogWarning(object message) { Write(message, LogType.Warning); }
-        public static void LogWarning(object message, Object context) { Write(message, LogType.Warning); }
         public static void LogError(object message) { Write(message, LogType.Error); }
         public static void LogError(object message, Object context) { Write(message, LogType.Error); }
         public static void LogException(Exception exception) { Write(exception, LogType.Exception); }
@@ -228,7 +225,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { values[key] = value; }
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void Save() { }
     }
@@ -248,7 +244,6 @@ namespace UnityEngine
         }
 
         public static Object Load(string path) { return assets.TryGetValue(path, out Object a) ? a : null; }
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 
         public static T[] LoadAll<T>(string path) where T : Object
         {

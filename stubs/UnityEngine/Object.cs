@@ -29,19 +29,16 @@ namespace UnityEngine
 
         internal Object CloneShallow() { return (Object)MemberwiseClone(); }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
-
-        public static Object Instantiate(Object original, Transform parent)
+        public static Object Instantiate(Object original)
         {
-            if (original is GameObject go) return go.CloneTree(parent);
-            if (original is Component c) return c.gameObject.CloneTree(parent).GetComponent(c.GetType());
+            if (original is GameObject go) return go.CloneTree();
+            if (original is Component c) return c.gameObject.CloneTree().GetComponent(c.GetType());
             Object copy = original.CloneShallow();
             copy.destroyed = false;
             return copy;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
@@ -179,9 +176,10 @@ namespace UnityEngine
 
         internal override void DestroyNow()
         {
+            bool wasActive = activeInHierarchy;
             if (transform.parent != null) transform.parent.children.Remove(transform);
             transform.parentTransform = null;
-            DestroyTree(activeInHierarchy);
+            DestroyTree(wasActive);
         }
 
         void DestroyTree(bool wasActive)
@@ -198,14 +196,13 @@ namespace UnityEngine
         }
 
         /// <summary>Copies the tree and points references inside it at the copies.</summary>
-        internal GameObject CloneTree(Transform parent)
+        internal GameObject CloneTree()
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CopyNode(map);
             copy.name = name + "(Clone)";
             foreach (Object c in map.Values)
                 if (c is Component comp) Remap(comp, map);
-            if (parent != null) copy.transform.SetParent(parent, false);
             if (copy.activeInHierarchy) copy.Activation(true);
             return copy;
         }
@@ -263,10 +260,8 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag;
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 
         public T GetComponentInParent<T>()
         {
@@ -341,7 +336,7 @@ namespace UnityEngine
                 awoken = true;
                 Messages.Send(this, "Awake");
             }
-            if (isEnabled && gameObject.activeInHierarchy && !destroyed) Enabled();
+            if (isActiveAndEnabled) Enabled();
         }
 
         void Enabled()
@@ -399,8 +394,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; coroutines.Remove(routine); }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines) co.done = true;
@@ -408,10 +401,6 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
-        public void CancelInvoke() { invokes.Clear(); }
-        public bool IsInvoking(string methodName) { return invokes.Exists(i => i.Key == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -505,8 +494,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     public enum Space { World, Self }
@@ -549,8 +537,12 @@ namespace UnityEngine
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 s = lossyScale;
-            Vector3 v = Quaternion.Inverse(rotation) * (p - position);
+            return Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale);
+        }
+
+        /// <summary>Component by component; a zero scale gives 0.</summary>
+        static Vector3 Divide(Vector3 v, Vector3 s)
+        {
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
 
@@ -574,17 +566,9 @@ namespace UnityEngine
             {
                 position = pos;
                 rotation = rot;
-                Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
-                localScale = new Vector3(ps.x == 0 ? 0 : scale.x / ps.x, ps.y == 0 ? 0 : scale.y / ps.y, ps.z == 0 ? 0 : scale.z / ps.z);
+                localScale = Divide(scale, newParent == null ? Vector3.one : newParent.lossyScale);
             }
             if (was != gameObject.activeInHierarchy) gameObject.Activation(!was);
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (parentTransform == null) return;
-            parentTransform.children.Remove(this);
-            parentTransform.children.Add(this);
         }
 
         internal virtual void CopyFrom(Transform other)
