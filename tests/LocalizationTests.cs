@@ -65,6 +65,9 @@ public class LocalizationTests : HostTest
         Assert.Equal("Yes", TextStrings.Get("ID_YES"));
         Assert.Equal("Ha! I beat your score in level 7!", TextStrings.GetFmt(rowIds.ID_BOO_LEVEL_TEXT, 7));
         Assert.Equal("Ha! I beat your score in level 3/<color=red>5</color>!", TextStrings.GetFmt(rowIds.ID_BOO_LEVEL_TEXT, "3", "5", "/", "red"));
+
+        Assert.Equal("DE", FirstStart(SystemLanguage.German));
+        Assert.Equal("Yes", TextStrings.Get(rowIds.ID_YES));
     }
 
     [Fact]
@@ -90,6 +93,7 @@ public class LocalizationTests : HostTest
         Assert.Equal("Tahoma", strings.unicodeFont.name);
 
         LocalizationRow row = Localization.Instance.GetRow(rowIds.ID_BOO_LEVEL_TEXT);
+        string arabic = row._AR;
         row._AR = "{0}";
         try
         {
@@ -99,7 +103,7 @@ public class LocalizationTests : HostTest
         }
         finally
         {
-            row._AR = string.Empty;
+            row._AR = arabic;
         }
 
         int fired = 0;
@@ -200,12 +204,12 @@ public class LocalizationTests : HostTest
         Assert.Equal("Yes", row.GetStringDataByIndex(0));
         Assert.Equal("Oui", row.GetStringData("FR"));
         Assert.Equal("ZH-TW", Localization.Instance.GetRow(rowIds.HEADER_CODE).GetStringData("ZH-TW"));
-        Assert.Equal("", row[2]);
+        Assert.Equal("Yes", row[2]);
         Assert.Equal("", row[-1]);
         Assert.Equal("", row[row.Length]);
         Assert.Equal("", row.GetStringData("fr"));
         Assert.Equal("", row.GetStringData(null));
-        Assert.StartsWith("{EN : Yes} {FR : Oui} {DE : } ", row.ToString());
-        Assert.EndsWith("{FI : } {Localized : } {Comments : } ", row.ToString());
+        Assert.StartsWith("{EN : Yes} {FR : Oui} {DE : Yes} ", row.ToString());
+        Assert.EndsWith("{FI : Yes} {Localized : } {Comments : } ", row.ToString());
     }
 }

@@ -129,10 +129,10 @@ namespace Google2u
 			rows.Add(Row(rowIds.ID_LOVE, "I love it!", "J'adore !"));
 		}
 
-		// A sheet row with only EN and FR filled in; the other columns are empty cells.
+		// A sheet row with EN and FR translated; the other language cells hold the English source text.
 		private static LocalizationRow Row(rowIds in_RowID, string in_EN, string in_FR)
 		{
-			return new LocalizationRow(in_RowID.ToString(), in_EN, in_FR, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
+			return new LocalizationRow(in_RowID.ToString(), in_EN, in_FR, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, in_EN, "", "");
 		}
 
 		public LocalizationRow GetRow(rowIds in_RowID)
