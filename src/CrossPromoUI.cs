@@ -61,6 +61,7 @@ public class CrossPromoUI : WelrinorSingletonSafe<CrossPromoUI>
 			}, false);
 		}
 		myTweener.Show(null);
+		FooterTweener.Show(null);
 	}
 
 	public void Close()

@@ -196,6 +196,9 @@ public class PanelTests : HostTest, IDisposable
 		promo.Show(app);
 		Assert.Equal("Nouveau jeu débloqué !", promo.titleText.text);
 		Assert.Equal("Cats", promo.descriptionText.text);
+		Host.Run(0.35f);
+		Assert.True(promo.FooterTweener.gameObject.activeSelf);
+		Assert.Equal(Vector3.zero, promo.FooterTweener.transform.localPosition);
 	}
 
 	[Fact]
