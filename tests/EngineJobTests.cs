@@ -19,6 +19,10 @@ public class EngineJobTests : HostTest
         Host.Run(1.1f);
         Assert.False(hidden.activeSelf);
         hidden.SetActive(true);
+        Host.Run(0.5f);
+        hidden.SetActive(false);
+        Host.Run(1f);
+        hidden.SetActive(true);
         Host.Run(0.9f);
         Assert.True(hidden.activeSelf);
         Host.Run(0.2f);

@@ -136,7 +136,7 @@ public class LibraryJobTests : HostTest
 		toggle.Toggle(true);
 		Assert.True(source.enabled && source.isPlaying);
 		toggle.Toggle(false);
-		Assert.False(source.enabled);
+		Assert.False(source.enabled || source.isPlaying);
 	}
 
 	[Fact]

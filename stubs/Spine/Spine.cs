@@ -66,6 +66,7 @@ namespace Spine
             TrackEntry entry = NewEntry(animationName, loop, delay);
             List<TrackEntry> track = Track(trackIndex);
             if (track.Count == 0) entry.time = -delay;
+            else if (delay <= 0f) entry.delay += track[track.Count - 1].animation.Duration;
             track.Add(entry);
             return entry;
         }
@@ -96,8 +97,8 @@ namespace Spine
                     if (track.Count == 0 || track[0] != e) return;
                     if (d <= 0f) break;
                 }
-                if (track.Count < 2 || e.time < d + track[1].delay) return;
-                step = Math.Min(step, e.time - d - track[1].delay);
+                if (track.Count < 2 || e.time < track[1].delay) return;
+                step = Math.Min(step, e.time - track[1].delay);
                 track.RemoveAt(0);
             }
         }

@@ -82,6 +82,13 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip oneShot, float volumeScale) { }
 
         public void Stop() { isPlaying = false; }
+
+        /// <summary>Disabling a source stops it.</summary>
+        internal override void Disabled()
+        {
+            base.Disabled();
+            isPlaying = false;
+        }
     }
 }
 
@@ -112,7 +119,9 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Sprite overrideSprite;
-        public float fillAmount = 1f;
+        float fill = 1f;
+
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
     public class Button : MonoBehaviour

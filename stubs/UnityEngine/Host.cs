@@ -26,7 +26,7 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Step(frame);
         }
 
-        /// <summary>One frame: Start, Update, Invokes, coroutines, OnGUI, then the destroys that are due.</summary>
+        /// <summary>One frame: Start, Update, Invokes (inactive objects' too), coroutines, OnGUI, then the destroys that are due.</summary>
         public static void Step(float seconds)
         {
             Time.frameCount++;
@@ -45,7 +45,7 @@ namespace UnityEngine
             }
             foreach (Behaviour b in Live())
                 if (b.started && b.isActiveAndEnabled) Messages.Send(b, "Update");
-            foreach (Behaviour b in Live())
+            foreach (Behaviour b in Live(true))
             {
                 if (!(b is MonoBehaviour m)) continue;
                 foreach (KeyValuePair<string, float> inv in m.invokes.ToArray())
@@ -55,7 +55,7 @@ namespace UnityEngine
                     Messages.Send(m, inv.Key);
                 }
                 foreach (Coroutine co in m.coroutines.ToArray())
-                    if (co.Due && !m.destroyed) co.Step(m);
+                    if (co.Due && !m.destroyed && m.gameObject.activeInHierarchy) co.Step(m);
             }
             foreach (Behaviour b in Live())
                 if (b.started && b.isActiveAndEnabled) Messages.Send(b, "OnGUI");
@@ -74,11 +74,12 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<Behaviour> Live()
+        /// <summary>The behaviours of active objects, or of all objects: Invoke runs on inactive ones too.</summary>
+        static IEnumerable<Behaviour> Live(bool inactiveToo = false)
         {
             foreach (GameObject go in GameObject.all.ToArray())
             {
-                if (!go.activeInHierarchy) continue;
+                if (!inactiveToo && !go.activeInHierarchy) continue;
                 foreach (Component c in go.components.ToArray())
                     if (c is Behaviour b && !b.destroyed) yield return b;
             }

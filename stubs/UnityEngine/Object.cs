@@ -60,7 +60,9 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+            if (go == null) return;
+            if (go.transform.parent == null) go.keepOnLoad = true;
+            else Debug.LogWarning("DontDestroyOnLoad keeps root objects only, not " + go.name);
         }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -346,7 +348,7 @@ namespace UnityEngine
             Messages.Send(this, "OnEnable");
         }
 
-        internal void Disabled()
+        internal virtual void Disabled()
         {
             if (!enabledCalled) return;
             enabledCalled = false;
