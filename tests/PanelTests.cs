@@ -207,23 +207,38 @@ public class PanelTests : HostTest, IDisposable
 		WelrinorSingleton<TextStrings>.Instance.Initialize("EN");
 		SpriteLoader sprites = Make<SpriteLoader>("sprites");
 		sprites.others.warningIcon = new Sprite();
+		GameObject view = Inactive("dialog");
+		WelrinorDialog dialog = view.AddComponent<WelrinorDialog>();
+		dialog.titleText = Make<TextMeshProUGUI>("title", view.transform);
+		dialog.messageText = Make<TextMeshProUGUI>("message", view.transform);
+		dialog.iconImage = Make<Image>("icon", view.transform);
+		dialog.buttonViews = new[] { Make<Button>("yes", view.transform), Make<Button>("love", view.transform), Make<Button>("spare", view.transform) };
+		dialog.buttonLabels = Array.ConvertAll(dialog.buttonViews, b => b.gameObject.AddComponent<TextMeshProUGUI>());
+		view.SetActive(true);
 		Make<QuitGame>("quit");
-		WelrinorDialog dialog = WelrinorSingletonSafe<WelrinorDialog>.Instance;
+		Action escape = () =>
+		{
+			Host.PressKey(KeyCode.Escape);
+			Host.Step(0.1f);
+		};
 
-		Host.PressKey(KeyCode.Escape);
-		Host.Step(0.1f);
-		Assert.True(dialog.IsShown);
-		Assert.Equal("Quit game?", dialog.Title);
-		Assert.Equal("Space Cats Pop", dialog.Message);
-		Assert.Same(sprites.others.warningIcon, dialog.Icon);
-		dialog.Click(1);
+		escape();
+		Assert.Equal(new[] { "Quit game?", "Space Cats Pop", "Yes", "I love it!" }, new[] { dialog.titleText.text, dialog.messageText.text, dialog.buttonLabels[0].text, dialog.buttonLabels[1].text });
+		Assert.Same(sprites.others.warningIcon, dialog.iconImage.sprite);
+		Assert.False(dialog.buttonViews[2].gameObject.activeSelf);
+		dialog.buttonViews[1].onClick.Invoke();
 		Assert.False(dialog.IsShown);
+		Assert.Equal("market://search?q=pub:ExampleStudio", Application.lastOpenedURL);
+
+		WelrinorSingleton<TextStrings>.Instance.Initialize("AR");
+		Application.lastOpenedURL = null;
+		escape();
+		dialog.buttonViews[1].onClick.Invoke();
 		Assert.Equal("market://search?q=pub:ExampleStudio", Application.lastOpenedURL);
 		Assert.False(Application.quitRequested);
 
-		Host.PressKey(KeyCode.Escape);
-		Host.Step(0.1f);
-		dialog.Click(0);
+		escape();
+		dialog.buttonViews[0].onClick.Invoke();
 		Assert.True(Application.quitRequested);
 	}
 
