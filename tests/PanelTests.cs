@@ -223,6 +223,7 @@ public class PanelTests : HostTest, IDisposable
 		};
 
 		escape();
+		Assert.True(dialog.IsShown);
 		Assert.Equal(new[] { "Quit game?", "Space Cats Pop", "Yes", "I love it!" }, new[] { dialog.titleText.text, dialog.messageText.text, dialog.buttonLabels[0].text, dialog.buttonLabels[1].text });
 		Assert.Same(sprites.others.warningIcon, dialog.iconImage.sprite);
 		Assert.False(dialog.buttonViews[2].gameObject.activeSelf);
