@@ -306,14 +306,14 @@ public class BabyBirdController : MonoBehaviour, IGameplayAnim
                 OnLanded();
                 break;
             case RescuedBirdState.Idle:
-                if (newState == RescuedBirdState.Continue || newState == RescuedBirdState.GameEnd)
+                if (currentState == RescuedBirdState.GameEnd)
                 {
                     return;
                 }
                 OnIdle();
                 break;
             case RescuedBirdState.Walk:
-                if (newState == RescuedBirdState.Continue || newState == RescuedBirdState.GameEnd)
+                if (currentState == RescuedBirdState.GameEnd)
                 {
                     return;
                 }
@@ -652,7 +652,8 @@ public class BabyBirdController : MonoBehaviour, IGameplayAnim
     /// </summary>
     float FlyMe(Vector2 destination, float flyTime, float delay, Vector2 manipulate, LeanTweenType leanTweenType = LeanTweenType.linear, AnimationCurve curve = null, System.Action onComplete = null)
     {
-        FlipForTarget(destination);
+        // destination is in world space, FlipForTarget compares in the parent's space.
+        FlipForTarget(destination + (Vector2)(transform.localPosition - transform.position));
 
         LTBezierPath path = new LTBezierPath(new Vector3[] { transform.position, destination, destination + manipulate, destination });
         var tween = LeanTween.move(gameObject, path, flyTime).setDelay(delay).setOvershoot(0.3f).setOnComplete(onComplete);

@@ -78,7 +78,7 @@ public class TextStrings : WelrinorSingleton<TextStrings>
         for (int i = 0; i < row.Length; i++)
         {
             if (string.Equals(systemLanguage, row[i], StringComparison.OrdinalIgnoreCase) && 
-                IsSupported(LanguageCode))
+                IsSupported(Google2u.Localization.Instance.GetRow(Google2u.Localization.rowIds.HEADER_CODE).GetStringDataByIndex(i)))
             {
                 LanguageCode = Google2u.Localization.Instance
                                 .GetRow(Google2u.Localization.rowIds.HEADER_CODE)

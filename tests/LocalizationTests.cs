@@ -79,6 +79,18 @@ public class LocalizationTests : HostTest
         Assert.Equal("简体中文", TextStrings.Instance.LanguageValue);
         Assert.Equal("EN", FirstStart(SystemLanguage.Polish));
         Assert.Equal("EN", PlayerPrefs.GetString("LanguageCode"));
+
+        LocalizationRow unityCodes = Localization.Instance.GetRow(rowIds.HEADER_UNITY_CODE);
+        unityCodes._Localized = "Polish";
+        try
+        {
+            Assert.Equal("EN", FirstStart(SystemLanguage.Polish));
+            Assert.Equal("EN", PlayerPrefs.GetString("LanguageCode"));
+        }
+        finally
+        {
+            unityCodes._Localized = "";
+        }
     }
 
     [Fact]
