@@ -31,20 +31,20 @@ public class CountdownTimer : MonoBehaviour
     {
         if (isCountdownActive)
         {
-            float num =  totalTime - (Time.time - timeStart);
-            int num2 = (int)num;
-            float num3 = num - (float)num2;
+            float timeLeft =  totalTime - (Time.time - timeStart);
+            int seconds = (int)timeLeft;
+            float fraction = timeLeft - seconds;
             // At an exact whole second above zero the fraction is 0, so the ring is drawn full
             // instead of empty. For example, 3.0 s left gives text 3 and fill 1.
-            if (num3 == 0f && num2 > 0)
+            if (fraction == 0f && seconds > 0)
             {
-                num3 = 1f;
+                fraction = 1f;
             }
-            timeText.text =  Welrinor.WelrinorStringLib.getNumberString(num2, true);
-            fillImage.fillAmount = num3;
+            timeText.text =  Welrinor.WelrinorStringLib.getNumberString(seconds, true);
+            fillImage.fillAmount = fraction;
             // Timeout clears the active flag before the callback, so it fires only once per
             // StartTimer.
-            if (num <= 0f)
+            if (timeLeft <= 0f)
             {
                 Timeout();
             }
