@@ -30,17 +30,17 @@ public class EditorLevelShuffle : MonoBehaviour
 
 	private void Start()
 	{
-		int num = minLevel;
-		while (num <= maxLevel)
+		int batchStart = minLevel;
+		while (batchStart <= maxLevel)
 		{
 			// From 51 to 1900 in steps of 50 this gives 37 batches, 51–100 up to 1851–1900. A
 			// one-level batch is skipped.
-			int num2 = Mathf.Min(num + batchSize - 1, maxLevel);
-			if (num < num2)
+			int batchEnd = Mathf.Min(batchStart + batchSize - 1, maxLevel);
+			if (batchStart < batchEnd)
 			{
-				FixIt(num, num2);
+				FixIt(batchStart, batchEnd);
 			}
-			num = num2 + 1;
+			batchStart = batchEnd + 1;
 		}
 		Debug.LogWarning("---- Done -----");
 	}
@@ -61,79 +61,79 @@ public class EditorLevelShuffle : MonoBehaviour
 
 	private void FixIt(int start, int end)
 	{
-		List<int> list = new List<int>();
+		List<int> levels = new List<int>();
 		for (int i = start; i <= end; i++)
 		{
 			if (i > 0 && !GlobalData.IsDragonDoubleBossLevel(i))
 			{
-				list.Add(i);
+				levels.Add(i);
 			}
 		}
-		List<int> list2 = new List<int>(list);
-		list2.Shuffle();
-		Debug.LogWarning("Shuffling [" + start + " , " + end + "]  = " + list.ToWelrinorString());
-		Dictionary<int, int> dictionary = new Dictionary<int, int>();
-		for (int j = 0; j < list.Count; j++)
+		List<int> shuffledLevels = new List<int>(levels);
+		shuffledLevels.Shuffle();
+		Debug.LogWarning("Shuffling [" + start + " , " + end + "]  = " + levels.ToWelrinorString());
+		Dictionary<int, int> levelShuffleMap = new Dictionary<int, int>();
+		for (int j = 0; j < levels.Count; j++)
 		{
-			dictionary[list[j]] = list2[j];
+			levelShuffleMap[levels[j]] = shuffledLevels[j];
 		}
-		Debug.LogWarning(dictionary.ToWelrinorString());
-		string[] array = File.ReadAllLines(CONFIG_FILE);
-		Dictionary<int, string> dictionary2 = new Dictionary<int, string>();
+		Debug.LogWarning(levelShuffleMap.ToWelrinorString());
+		string[] configLines = File.ReadAllLines(CONFIG_FILE);
+		Dictionary<int, string> configLineByLevel = new Dictionary<int, string>();
 		// Starts at 1 to skip the header row.
-		for (int k = 1; k < array.Length; k++)
+		for (int k = 1; k < configLines.Length; k++)
 		{
-			dictionary2[GetLevel(array[k])] = array[k];
+			configLineByLevel[GetLevel(configLines[k])] = configLines[k];
 		}
-		Dictionary<int, string> dictionary3 = new Dictionary<int, string>();
-		for (int l = start; l <= end; l++)
+		Dictionary<int, string> levelFiles = new Dictionary<int, string>();
+		for (int level = start; level <= end; level++)
 		{
 			// All files in the range are read before any write, so every swap copies original
 			// contents.
-			dictionary3.Add(l, File.ReadAllText(string.Format(LEVEL_FILE_PRE, l)));
+			levelFiles.Add(level, File.ReadAllText(string.Format(LEVEL_FILE_PRE, level)));
 		}
 		// Lines are replaced from the untouched original config, never from already rewritten
 		// lines.
-		string[] array2 = array.Clone() as string[];
-		for (int m = 1; m < array2.Length; m++)
+		string[] newConfigLines = configLines.Clone() as string[];
+		for (int m = 1; m < newConfigLines.Length; m++)
 		{
-			int level = GetLevel(array2[m]);
+			int level = GetLevel(newConfigLines[m]);
 			if (level <= 0 || start > level || level > end || GlobalData.IsDragonDoubleBossLevel(level))
 			{
 				continue;
 			}
-			Debug.Log(" [" + level + "] Processing level: " + array2[m]);
-			if (!dictionary.ContainsKey(level))
+			Debug.Log(" [" + level + "] Processing level: " + newConfigLines[m]);
+			if (!levelShuffleMap.ContainsKey(level))
 			{
 				Debug.LogError("Cannot find level in levelShuffleMap: " + level);
 			}
-			int num = dictionary[level];
-			if (num == level)
+			int donorLevel = levelShuffleMap[level];
+			if (donorLevel == level)
 			{
 				continue;
 			}
-			Debug.Log("Replacing Level [" + level + "] with [" + num + "]");
-			if (!dictionary2.ContainsKey(num))
+			Debug.Log("Replacing Level [" + level + "] with [" + donorLevel + "]");
+			if (!configLineByLevel.ContainsKey(donorLevel))
 			{
-				Debug.LogError("Cannot find level in existing config: " + num);
+				Debug.LogError("Cannot find level in existing config: " + donorLevel);
 			}
-			array2[m] = dictionary2[num];
-			if (!array2[m].StartsWith(num.ToString()))
+			newConfigLines[m] = configLineByLevel[donorLevel];
+			if (!newConfigLines[m].StartsWith(donorLevel.ToString()))
 			{
-				Debug.LogError("Newline = " + array2[m] + " must start with : " + num);
+				Debug.LogError("Newline = " + newConfigLines[m] + " must start with : " + donorLevel);
 			}
 			// Keeps the donor line but swaps its leading id. Level 60 taking "73,a,b" becomes
 			// "60,a,b".
-			array2[m] = level + array2[m].Substring(num.ToString().Length);
+			newConfigLines[m] = level + newConfigLines[m].Substring(donorLevel.ToString().Length);
 			if (!isDryRun)
 			{
-				File.WriteAllText(string.Format(LEVEL_FILE_PRE, level), dictionary3[num]);
+				File.WriteAllText(string.Format(LEVEL_FILE_PRE, level), levelFiles[donorLevel]);
 			}
 		}
 		if (!isDryRun)
 		{
 			// The config is written once per batch, after all lines are replaced.
-			File.WriteAllLines(CONFIG_FILE, array2);
+			File.WriteAllLines(CONFIG_FILE, newConfigLines);
 		}
 	}
 }
