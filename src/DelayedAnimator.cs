@@ -12,19 +12,18 @@ public class DelayedAnimator : MonoBehaviour
         // delay instead of stacking calls.
         Deactivate();
         OnDisable();
-        LeanTween.delayedCall(base.gameObject, delay, Activate);
+        LeanTween.delayedCall(gameObject, delay, Activate);
     }
 
     private void OnDisable()
     {
-        LeanTween.cancel(base.gameObject);
+        LeanTween.cancel(gameObject);
         Deactivate();
     }
 
     private void Deactivate()
     {
-        Animator[] array = animators;
-        foreach (Animator animator in array)
+        foreach (Animator animator in animators)
         {
             if (animator != null)
             {
@@ -35,15 +34,14 @@ public class DelayedAnimator : MonoBehaviour
 
     private void Activate()
     {
-        Animator[] array = animators;
-        foreach (Animator animator in array)
+        foreach (Animator animator in animators)
         {
             if (animator != null)
             {
                 animator.enabled = true;
                 // Switching the object off and on restarts the animator from its entry state.
-                animator.gameObject.SetActive(value: false);
-                animator.gameObject.SetActive(value: true);
+                animator.gameObject.SetActive(false);
+                animator.gameObject.SetActive(true);
             }
         }
     }

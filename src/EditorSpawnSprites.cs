@@ -14,20 +14,19 @@ public class EditorSpawnSprites : MonoBehaviour
 	/// </summary>
 	private string GetName(string name)
 	{
-		string text = string.Empty;
-		char[] array = name.ToCharArray();
-		foreach (char c in array)
+		string digits = string.Empty;
+		foreach (char c in name)
 		{
 			if (char.IsNumber(c))
 			{
-				text += c;
+				digits += c;
 			}
 		}
-		if (text.Length == 1)
+		if (digits.Length == 1)
 		{
-			text = "0" + text;
+			digits = "0" + digits;
 		}
-		return "WorldSprite" + text;
+		return "WorldSprite" + digits;
 	}
 
 	private void Do()
@@ -35,25 +34,24 @@ public class EditorSpawnSprites : MonoBehaviour
 		Debug.Log("--- MAP SPRITING -----");
 		// The results include parent itself, hence the check. Previous output is cleared before
 		// rebuilding.
-		Transform[] componentsInChildren = parent.transform.GetComponentsInChildren<Transform>();
-		foreach (Transform transform in componentsInChildren)
+		foreach (Transform oldSprite in parent.GetComponentsInChildren<Transform>())
 		{
-			if (transform != parent)
+			if (oldSprite != parent)
 			{
-				Object.DestroyImmediate(transform.gameObject);
+				Object.DestroyImmediate(oldSprite.gameObject);
 			}
 		}
-		for (int j = 0; j < base.transform.childCount; j++)
+		for (int i = 0; i < transform.childCount; i++)
 		{
 			// Each child must have a grandchild at (0,0) carrying an Image.
-			Transform child = base.transform.GetChild(j).GetChild(0).GetChild(0);
-			GameObject gameObject = new GameObject();
-			gameObject.name = GetName(child.name);
-			gameObject.AddComponent<SpriteRenderer>().sprite = child.GetComponent<Image>().sprite;
-			gameObject.transform.SetParent(parent);
-			gameObject.transform.position = child.position;
-			gameObject.GetComponent<SpriteRenderer>().sortingOrder = -2;
-			gameObject.transform.localScale = 1.23f * Vector3.one;
+			Transform child = transform.GetChild(i).GetChild(0).GetChild(0);
+			GameObject worldSprite = new GameObject();
+			worldSprite.name = GetName(child.name);
+			worldSprite.AddComponent<SpriteRenderer>().sprite = child.GetComponent<Image>().sprite;
+			worldSprite.transform.SetParent(parent);
+			worldSprite.transform.position = child.position;
+			worldSprite.GetComponent<SpriteRenderer>().sortingOrder = -2;
+			worldSprite.transform.localScale = 1.23f * Vector3.one;
 			child.GetComponent<Image>().enabled = false;
 			if (CLEAN)
 			{
@@ -61,7 +59,7 @@ public class EditorSpawnSprites : MonoBehaviour
 			}
 		}
 		// Runs once per enable. With CLEAN it also removes the source Images and this component.
-		base.enabled = false;
+		enabled = false;
 		if (CLEAN)
 		{
 			Object.DestroyImmediate(this);

@@ -32,8 +32,7 @@ public class EnvironmentEffects : MonoBehaviour
     /// </summary>
     public void ShowEffect(EffectName name)
     {
-        Effect[] array = effects;
-        foreach (Effect effect in array)
+        foreach (Effect effect in effects)
         {
             if (effect != null && effect.obj != null)
             {
