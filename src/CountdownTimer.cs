@@ -22,7 +22,7 @@ public class CountdownTimer : MonoBehaviour
     {
         this.totalTime = totalTime;
         this.onComplete = onComplete;
-        gameObject.SetActive(value: true);
+        gameObject.SetActive(true);
         isCountdownActive = true;
         timeStart = Time.time;
     }
@@ -54,7 +54,7 @@ public class CountdownTimer : MonoBehaviour
     private void Timeout()
     {
         isCountdownActive = false;
-        gameObject.SetActive(value: false);
+        gameObject.SetActive(false);
         if (onComplete != null)
         {
             onComplete();

@@ -91,7 +91,7 @@ public class CrossPromoUI : WelrinorSingletonSafe<CrossPromoUI>
 
 	private void OnDisable()
 	{
-		LeanTween.cancel(base.gameObject);
+		LeanTween.cancel(gameObject);
 	}
 
 	private void ViewLoaded()

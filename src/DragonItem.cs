@@ -46,15 +46,15 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
 
     void IGameplayAnim.GameStarting()
     {
-        base.gameObject.transform.localPosition = startPosition;
+        gameObject.transform.localPosition = startPosition;
         audioSource.PlayOneShot(sfxEnemy.entry);
         // Waits 1.5 s, then moves over 1.9 s with overshoot. The object is activated only when the
         // tween starts, so it stays hidden during the delay.
-        LeanTween.moveLocal(base.gameObject, endPosition, 1.9f).setDelay(1.5f).setOvershoot(0.5f)
+        LeanTween.moveLocal(gameObject, endPosition, TOTAL_MOVE_TIME).setDelay(1.5f).setOvershoot(0.5f)
             .setEase(LeanTweenType.easeOutBack)
             .setOnStart(delegate
             {
-                base.gameObject.SetActive(value: true);
+                gameObject.SetActive(true);
                 PlayNormal();
             });
     }
@@ -186,12 +186,12 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
         // A zero start position counts as unset and keeps the prefab position.
         if (startPosition != Vector3.zero)
         {
-            base.transform.localPosition = startPosition;
+            transform.localPosition = startPosition;
         }
-        audioSource = base.GetComponent<WelrinorAudioSource>();
+        audioSource = GetComponent<WelrinorAudioSource>();
         // Start, which picks the animations and sounds, runs only after the first activation.
         // DragonItemSpawner.Spawn activates it.
-        base.gameObject.SetActive(value: false);
+        gameObject.SetActive(false);
     }
 
     private void Start()
@@ -243,7 +243,7 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
     protected void OnDestroy()
     {
         // Cancels the entry tween so its start callback cannot run on a destroyed object.
-        LeanTween.cancel(base.gameObject);
+        LeanTween.cancel(gameObject);
     }
 
     private void PlayNormal()
@@ -257,8 +257,8 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
 
     private void SpawnDeathPrefab()
     {
-        GameObject gameObject = UnityEngine.Object.Instantiate(WelrinorSingletonSafe<SpriteLoader>.Instance.effects.bossDeathEffect);
-        gameObject.transform.SetParent(base.transform, worldPositionStays: false);
+        GameObject deathEffect = UnityEngine.Object.Instantiate(WelrinorSingletonSafe<SpriteLoader>.Instance.effects.bossDeathEffect);
+        deathEffect.transform.SetParent(transform, worldPositionStays: false);
     }
 
     private IEnumerator BirdLandedCor(bool final)
@@ -283,7 +283,7 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
             {
                 // Only Boss activates the first child of the Spine object along with the die
                 // animation.
-                spineAnimator.transform.GetChild(0).gameObject.SetActive(value: true);
+                spineAnimator.transform.GetChild(0).gameObject.SetActive(true);
             }
             yield return new WaitForSeconds(DieAnimDelay);
             audioSource.PlayOneShot(sfxEnemy.die, 1f);

@@ -13,11 +13,11 @@ public class DragonItemSpawner : MonoBehaviour
         // Loads "Enemies/<theme>" only on the first spawn. Later calls reuse the same instance.
         if (item == null)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(GetPath())) as GameObject;
-            gameObject.transform.SetParent(base.transform, worldPositionStays: false);
-            item = gameObject.GetComponent<DragonItem>();
+            GameObject enemy = UnityEngine.Object.Instantiate(Resources.Load(GetPath())) as GameObject;
+            enemy.transform.SetParent(transform, worldPositionStays: false);
+            item = enemy.GetComponent<DragonItem>();
         }
-        item.gameObject.SetActive(value: true);
+        item.gameObject.SetActive(true);
         return item;
     }
 

@@ -24,7 +24,7 @@ public class EnglishOnly : MonoBehaviour
     {
         if (WelrinorSingleton<TextStrings>.HasInstance && this != null)
         {
-            base.gameObject.SetActive(WelrinorSingleton<TextStrings>.Instance.IsEnglish());
+            gameObject.SetActive(WelrinorSingleton<TextStrings>.Instance.IsEnglish());
         }
     }
 }

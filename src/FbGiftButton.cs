@@ -28,10 +28,10 @@ public class FbGiftButton : WelrinorButtonInteractable
             GameObject obj = UnityEngine.Object.Instantiate(Resources.Load(resourceName)) as GameObject;
             obj.transform.SetParent(parent, worldPositionStays: false);
             obj.name = resourceName;
-            obj.SetActive(value: false);
+            obj.SetActive(false);
             fbGiftUI = obj.GetComponent<FbGiftsUI>();
             fbGiftUI.giftButtonAnimator = GetComponent<Animation>();
         }
-        fbGiftUI.gameObject.SetActive(value: true);
+        fbGiftUI.gameObject.SetActive(true);
     }
 }
