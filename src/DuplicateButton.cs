@@ -27,10 +27,7 @@ public class DuplicateButton : WelrinorButtonInteractable
 		{
 			// The delay is tied to this object. With timeIndependent it runs on real time and
 			// ignores timeScale.
-			LeanTween.delayedCall(base.gameObject, delayTime,  (Action)delegate
-			{
-				Fire();
-			}).setUseEstimatedTime(timeIndependent);
+			LeanTween.delayedCall(gameObject, delayTime, Fire).setUseEstimatedTime(timeIndependent);
 			return;
 		}
 		Fire();

@@ -24,7 +24,7 @@ public class MoveChase : MonoBehaviour
 			// gap. Once time runs out the factor exceeds 1, which snaps to the target and ends the
 			// loop.
 			lerpFactor = remainingTime > 0 ? (Time.unscaledTime - prevTime) / remainingTime : float.MaxValue;
-			transform.position = Vector2.Lerp(prevPos, (Vector2)dest.position, lerpFactor);
+			transform.position = Vector2.Lerp(prevPos, dest.position, lerpFactor);
 		}
 
 		if (onComplete != null)

@@ -17,7 +17,7 @@ public class ResolutionItem : MonoBehaviour {
     {
         // Width divided by height, e.g. 1080x1920 gives 0.5625, which is below 0.74, so minObj
         // shows.
-        float ar = (float)Screen.width / (float)Screen.height;
+        float ar = (float)Screen.width / Screen.height;
 
         if (ar < threshold)
         {
