@@ -27,7 +27,6 @@ namespace Welrinor
 				if (value && !myAudio.isPlaying)
 				{
 					myAudio.Play();
-					myAudio.Play();
 				}
 			}
 		}
