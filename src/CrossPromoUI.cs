@@ -102,9 +102,9 @@ public class CrossPromoUI : WelrinorSingletonSafe<CrossPromoUI>
 
 	private string GetStoreUrl(string path, string toApp, string fromApp)
 	{
-		string text = $"{path}?id={toApp}&referrer=utm_source%3Dcalvolin%26utm_medium%3Dinappcross%26utm_campaign%3D{fromApp}";
-		WelrinorLog.Info("Store Url = " + text);
-		return text;
+		string url = $"{path}?id={toApp}&referrer=utm_source%3Dcalvolin%26utm_medium%3Dinappcross%26utm_campaign%3D{fromApp}";
+		WelrinorLog.Info("Store Url = " + url);
+		return url;
 	}
 
 	private void CancelTween()
