@@ -2,7 +2,7 @@ using UnityEngine;
 using Welrinor;
 using Xunit;
 
-public class EngineJobTests : HostTest
+public class DelayedComponentTests : HostTest
 {
     [Fact]
     public void SelfDestroyDestroysOrDeactivatesAfterItsLife()

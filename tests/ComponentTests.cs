@@ -9,7 +9,7 @@ using Welrinor;
 using Xunit;
 using Orientation = Welrinor.DeviceOrientationMonitor.Orientation;
 
-public class LibraryJobTests : HostTest
+public class ComponentTests : HostTest
 {
 	[Fact]
 	public void DragonBlinkerCyclesItsThemeSpritesOnRealTime()
